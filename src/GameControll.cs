@@ -39,9 +39,9 @@ public class GameControll : MonoBehaviour {
 		if(num>MakeRange){
 			// Each spawn has an even chance of being either walker.
 			if(Random.value>0.5){
-				GameObject obj =(GameObject)Instantiate(OtakuPrefab, OtakuPrefab.transform.position, Quaternion.identity);
+				Instantiate(OtakuPrefab, OtakuPrefab.transform.position, Quaternion.identity);
 			} else {
-				GameObject obj2 =(GameObject)Instantiate(CouplePrefab, CouplePrefab.transform.position, Quaternion.identity);
+				Instantiate(CouplePrefab, CouplePrefab.transform.position, Quaternion.identity);
 			}
 			num=0;
 		}
@@ -60,7 +60,7 @@ public class GameControll : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			Vector3 mousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			// Gifts start at a fixed height of 4 above the click point's x.
-			GameObject yuki =(GameObject)Instantiate(PresentPrefab,new Vector3(mousePos.x,4,mousePos.z),Quaternion.identity);
+			Instantiate(PresentPrefab,new Vector3(mousePos.x,4,mousePos.z),Quaternion.identity);
 		}
 	}
 	public int SSS() {
