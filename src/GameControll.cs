@@ -63,7 +63,7 @@ public class GameControll : MonoBehaviour {
 			Instantiate(PresentPrefab,new Vector3(mousePos.x,4,mousePos.z),Quaternion.identity);
 		}
 	}
-	public int SSS() {
+	public int GetScore() {
 		return Score;
 	}
 
@@ -85,7 +85,7 @@ public class GameControll : MonoBehaviour {
 	{
 		Application.LoadLevel("Ending");
 	}
-	public bool SSSS(){
+	public bool IsBombing(){
 		return ifBomb;
 	}
 }

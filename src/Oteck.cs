@@ -16,11 +16,11 @@ public class Oteck : MonoBehaviour {
 		if(transform.position.y <-5){
 			Destroy(transform.gameObject);
 		}
-		bool ifbomb=GameControll.GetComponent<GameControll>().SSSS();
+		bool ifbomb=GameControll.GetComponent<GameControll>().IsBombing();
 		// ishave keeps a scored walker from having its x velocity reset, so the knock force takes
 		// effect.
 		if(!ifbomb&&!ishave){
-			score = GameControll.GetComponent<GameControll>().SSS();
+			score = GameControll.GetComponent<GameControll>().GetScore();
 			if(4<score){
 				Speed=-5;
 			}

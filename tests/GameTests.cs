@@ -16,7 +16,7 @@ public class GameTests {
 	GameObject Drop(GameObject prefab) {
 		var walker = Place(prefab, 2);
 		Program.Run("click -1.2");
-		for (int i = 0; i < 99 && !game.SSSS() && game.SSS() == 0; i++) Program.Run("");
+		for (int i = 0; i < 99 && !game.IsBombing() && game.GetScore() == 0; i++) Program.Run("");
 		return walker;
 	}
 
@@ -46,7 +46,7 @@ public class GameTests {
 		Assert.Equal("Get", walker.GetComponent<Animator>().trigger);
 		Assert.Null(GameObject.Find("Present(Clone)"));
 		walker.SendMessage("OnTriggerEnter2D", game.PresentPrefab.GetComponent<Collider2D>());
-		Assert.Equal(1, game.SSS());
+		Assert.Equal(1, game.GetScore());
 		Program.Run("wait 150");
 		Assert.DoesNotContain(walker, Application.scene);
 	}
