@@ -19,8 +19,8 @@ public class Couple : MonoBehaviour {
 			Destroy(transform.gameObject);
 		}
 		// Once bombing starts, speed is no longer reapplied, so the stopped couple stays still.
-		bool ishave=GameControll.GetComponent<GameControll>().IsBombing();
-		if(!ishave){
+		bool ifbomb=GameControll.GetComponent<GameControll>().IsBombing();
+		if(!ifbomb){
 		score = GameControll.GetComponent<GameControll>().GetScore();
 		// Checks run in rising order so the last true one wins; a score of 12 gives -7.
 		if(4<score){

@@ -18,15 +18,15 @@ public class GameControll : MonoBehaviour {
 
 
 	private bool ifBomb;
-	private int Bombnum;
-	private int num;
+	private int bombFrames;
+	private int framesSinceSpawn;
 	/// <summary>
 	/// Frames between spawns, so the spawn rate depends on frame rate.
 	/// </summary>
 	private int MakeRange=60;
 	void Start() {
 		ifBomb = false;
-		Bombnum = 0;
+		bombFrames = 0;
 		Bomb1.GetComponent<SpriteRenderer>().sprite = invisible;
 		Bomb2.GetComponent<SpriteRenderer>().sprite = invisible;
 		Bomb3.GetComponent<SpriteRenderer>().sprite = invisible;
@@ -35,25 +35,25 @@ public class GameControll : MonoBehaviour {
 
 	void Update() {
 
-		num++;
-		if(num>MakeRange){
+		framesSinceSpawn++;
+		if(framesSinceSpawn>MakeRange){
 			// Each spawn has an even chance of being either walker.
 			if(Random.value>0.5){
 				Instantiate(OtakuPrefab, OtakuPrefab.transform.position, Quaternion.identity);
 			} else {
 				Instantiate(CouplePrefab, CouplePrefab.transform.position, Quaternion.identity);
 			}
-			num=0;
+			framesSinceSpawn=0;
 		}
 		// Counts frames after a couple is hit; bombs appear at frames 2, 61 and 121, in the order
 		// 1, 3, 2.
 		if(ifBomb){
-			Bombnum++;
-			if(Bombnum>1){
+			bombFrames++;
+			if(bombFrames>1){
 			Bomb1.GetComponent<SpriteRenderer>().sprite = Bomber;}
-			if(Bombnum>60){
+			if(bombFrames>60){
 			Bomb3.GetComponent<SpriteRenderer>().sprite = Bomber;}
-			if(Bombnum>120){
+			if(bombFrames>120){
 			Bomb2.GetComponent<SpriteRenderer>().sprite = Bomber;}
 
 		}
