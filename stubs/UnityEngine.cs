@@ -61,7 +61,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal bool started;
 		public void Invoke(string method, float time) {
-			Application.invokes.Add((this, method, Application.frame + (int)System.Math.Round(time * 60)));
+			Application.invokes.Add((this, method, Application.frame + (int)System.Math.Round(time / Application.dt)));
 		}
 	}
 	public class Rigidbody2D : Component {
